@@ -31,7 +31,9 @@ public class AnimalController : MonoBehaviour
         if (Time.frameCount % 10 == 0 && GM.sqrDist(transform.position, player.position) > 22500)
         {
             Destroy(gameObject);
-            GM.Instance.animalCounter--;
+            // A dead animal was already taken off the counter by Death.
+            if (!isDeath)
+                GM.Instance.animalCounter--;
         }
     }
 
