@@ -25,15 +25,15 @@ public class AnimalsSpawner : MonoBehaviour
     {
         // Expects exactly one prefab in animals for each mission key; slots fill in key order.
         missionsAnimals = new GameObject[gm.animalsDict.Keys.Count];
-        int temp = 0;
+        int slot = 0;
         foreach (string key in gm.animalsDict.Keys)
         {
             for (int i = 0; i < animals.Length; i++)
             {
                 if (key == animals[i].GetComponent<AnimalController>().Type)
                 {
-                    missionsAnimals[temp] = animals[i];
-                    temp++;
+                    missionsAnimals[slot] = animals[i];
+                    slot++;
                 }
             }
         }
@@ -46,10 +46,10 @@ public class AnimalsSpawner : MonoBehaviour
         {
             if (GM.sqrDist(transform.position, player.position) < 10000 && !itsDone)
             {
-                int _a = 0;
+                int spawned = 0;
                 // One species is chosen per group, so all six animals share it.
                 GameObject go = missionsAnimals[Random.Range(0, missionsAnimals.Length)];
-                while (_a < 6)
+                while (spawned < 6)
                 {
                     if (isRight)
                         Instantiate(go,
@@ -59,7 +59,7 @@ public class AnimalsSpawner : MonoBehaviour
                         Instantiate(go, transform.position + new Vector3(Random.Range(-15f, 15f), 0, Random.Range(-5f, 5f)),
                         Quaternion.Euler(new Vector3(0, 90, 0) + new Vector3(0, Random.Range(0, -20), 0)));
                     GM.Instance.animalCounter++;
-                    _a++;
+                    spawned++;
                 }
                 // Set after the group so this spawner never spawns again.
                 itsDone =  true;
