@@ -14,8 +14,8 @@ public class Optimizer : MonoBehaviour {
 	Transform player;
 	public float dist = 100f;
 	public int steps = 50;
-	int x;
-	float d, dx, dy;
+	int cursor;
+	float d, dx, dz;
 
 
 	void Start(){
@@ -39,26 +39,26 @@ public class Optimizer : MonoBehaviour {
 
 			// Round-robin cursor: with 400 objects and 50 steps, each object is rechecked every 8
 			// frames.
-			x ++;
-			if(x >= gos.Length){
-				x = 0;
+			cursor ++;
+			if(cursor >= gos.Length){
+				cursor = 0;
 			}
 			if(isGetChilds){
-				dx = player.position.x - gos[x].transform.position.x;
-				dy = player.position.z - gos[x].transform.position.z;
+				dx = player.position.x - gos[cursor].transform.position.x;
+				dz = player.position.z - gos[cursor].transform.position.z;
 			}else{
-				dx = transform.position.x - gos[x].transform.position.x;
-				dy = transform.position.z - gos[x].transform.position.z;
+				dx = transform.position.x - gos[cursor].transform.position.x;
+				dz = transform.position.z - gos[cursor].transform.position.z;
 			}
 			
-			d = dx * dx + dy * dy;
+			d = dx * dx + dz * dz;
 			if(d < dist){
-				if(!gos[x].activeSelf){
-					gos[x].SetActive(true);
+				if(!gos[cursor].activeSelf){
+					gos[cursor].SetActive(true);
 				}
 			}else{
-				if(gos[x].activeSelf){
-					gos[x].SetActive(false);
+				if(gos[cursor].activeSelf){
+					gos[cursor].SetActive(false);
 				}
 			}
 		}
